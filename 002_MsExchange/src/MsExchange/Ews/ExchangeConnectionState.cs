@@ -9,7 +9,7 @@ namespace MsExchange.Ews
    /// </summary>
    internal struct ExchangeConnectionState
    {
-      public ExchangeServiceBinding Service;
+      public ExchangeServiceBindingNoXmlNormalization Service;
       public RootObjectServicesProvider Root;
       public IDictionary<string, DistinguishedFolderIdNameType> DistinguishedFolderIds;
    };

@@ -28,6 +28,15 @@ namespace MsExchange.Ews
         /// <summary>
         /// Waits up to timeout. A wait failure replaces any result that handlers already stored.
         /// </summary>
+        /// <summary>
+        /// The binding's UploadItemsCompleted handler: hands the completion to the job that was the
+        /// call's user state.
+        /// </summary>
+        public static void OnUploadItemsCompleted(object sender, UploadItemsCompletedEventArgs e)
+        {
+            ExchangeServicePoint.Complete(e, e.Error == null && !e.Cancelled ? e.Result : null);
+        }
+
         public IMailsUploadJobResult GetResult(int timeout)
         {
             Exception e = SafeWaitForResult(timeout);

@@ -85,6 +85,13 @@ namespace MsExchange.Ews
 
         private string GetLoginUrl()
         {
+            // COM_EWS_ADAPTER_LOGIN_URL, when set, points the sign-in at another host.
+            string loginUrl = Environment.GetEnvironmentVariable("COM_EWS_ADAPTER_LOGIN_URL");
+            if (!String.IsNullOrEmpty(loginUrl))
+            {
+                return loginUrl;
+            }
+
             switch (App.DcId)
             {
                 case DatacenterId.DC_GERMANY:

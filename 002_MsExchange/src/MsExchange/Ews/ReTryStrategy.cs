@@ -273,10 +273,12 @@ namespace MsExchange.Ews
                 try
                 {
                     TReturn ret = call(arg);
+                    BaseResponseMessageType response = ret as BaseResponseMessageType;
                     
                     // A successful call whose response message reports a temporary error code is
-                    // sent again.
-                    if (NeedReTry(ret as BaseResponseMessageType, out millisecondsToWait) && CanReTry(millisecondsToWait))
+                    // sent again. A response of another kind, such as a user photo, has no message
+                    // list to check.
+                    if (response != null && NeedReTry(response, out millisecondsToWait) && CanReTry(millisecondsToWait))
                     { 
                         continue;
                     }

@@ -7,15 +7,18 @@ namespace MsExchange.Ews
 {
    /// <summary>
    /// Holds its own copy of the struct, so callers must read the configured state back through
-   /// GetState.
+   /// GetState. GetService checks the connection before it hands the service out; Dispose frees
+   /// the binding when no service was handed out.
    /// </summary>
-   internal class ExchangeConnectionStateConfigurer
+   internal class ExchangeServiceFactory : IDisposable
    {
       private ExchangeConnectionState State;
 
-      public ExchangeConnectionStateConfigurer(ExchangeConnectionState state)
+      private bool ServiceHandedOut;
+
+      public ExchangeServiceFactory()
       {
-         State = state;
+         InitExchangeService();
       }
 
       /// <summary>
@@ -46,19 +49,24 @@ namespace MsExchange.Ews
          State.Service.RequestServerVersionValue.Version = version;
       }
 
-      public void SetCasHost(String casHost)
+      public void SetUrl(String url)
       {
-         if (String.IsNullOrEmpty(casHost))
+         if (String.IsNullOrEmpty(url))
          {
-            throw new ErrorException(ErrorCode.CAS_ADDRESS_NOT_PROVIDED);
+            throw new ErrorException(ErrorCode.EWS_URL_NOT_PROVIDED);
          }
 
-         State.Service.Url = "https://" + casHost + "/EWS/Exchange.asmx";
+         State.Service.Url = url;
       }
 
       public void SetUser(NetworkCredential user)
       {
          State.Service.Credentials = user;
+      }
+
+      public void SetOAuthTokenProvider(OAuthTokenProvider tokenProvider)
+      {
+         State.Service.TokenProvider = tokenProvider;
       }
 
       public void SetRootObject(RootObject root)
@@ -67,12 +75,31 @@ namespace MsExchange.Ews
          // Impersonation comes from the wrapped root, so the root must be set before any request
          // that should act as that mailbox.
          State.Service.ExchangeImpersonation = State.Root.GetExchangeImpersonation();
+         State.Service.AnchorMailbox = State.Root.GetAnchorSmtpAddress();
       }
 
-      public void RetrieveDistinguishedFolderIds()
+      public void RetrieveDistinguishedFolderIds(IExchangeServicePoint servicePoint)
       {
-         // Needs Service to be configured first, because it passes the whole state along.
-         State.DistinguishedFolderIds = Utils.GetSupportedDistinguishedFolderIds(State);
+         // Needs Service to be configured first, because the service point sends through it.
+         State.DistinguishedFolderIds = Utils.GetSupportedDistinguishedFolderIds(servicePoint);
+      }
+
+      public ExchangeService GetService()
+      {
+         var servicePoint = new ExchangeServicePoint(State.Service, State.Service.TokenProvider);
+         ExchangeConnectionEngine.CheckConnection(servicePoint, State.Root);
+         RetrieveDistinguishedFolderIds(servicePoint);
+
+         ServiceHandedOut = true;
+         return new ExchangeService(servicePoint, State.Root, State.DistinguishedFolderIds);
+      }
+
+      public void Dispose()
+      {
+         if (!ServiceHandedOut)
+         {
+            State.Service.Dispose();
+         }
       }
    }
 }
