@@ -48,7 +48,9 @@ namespace MsExchange.Ews
 			}
 			else
 			{
+				// The error is final, so the job is done and its waiter is released.
 				base.HandleError(exception);
+				this.Complete();
 			}				
 		}
 
@@ -78,6 +80,7 @@ namespace MsExchange.Ews
 			if (canceled)
 			{
 				HandleCanceled();
+				this.Complete();
 			}
 			else if (error != null)
 			{
