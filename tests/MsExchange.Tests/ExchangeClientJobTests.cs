@@ -370,6 +370,7 @@ public class ExchangeClientJobTests : IClassFixture<MailServerFixture>
         var root = new RootObject { Type = RootType.MAILBOX, IdType = RootIdType.SELF_CONNECTION, Id = MailServerFixture.Alice };
         Assert.Equal(ErrorCode.USER_NAME_NOT_PROVIDED, client.ConnectToAsUser(Fixture.Url, new Credentials { Password = "x" }, root, new ConnectionOptions(), out connection).GetCode());
         Assert.Equal(ErrorCode.USER_PASSWORD_NOT_PROVIDED, client.ConnectToAsUser(Fixture.Url, new Credentials { UserName = "x" }, root, new ConnectionOptions(), out connection).GetCode());
+        Assert.Equal(ErrorCode.EWS_URL_NOT_PROVIDED, client.ConnectToAsUser("", new Credentials { UserName = "x", Password = "y" }, root, new ConnectionOptions(), out connection).GetCode());
         var refused = client.ConnectToAsUser(Fixture.Url, new Credentials { UserName = MailServerFixture.Alice, Password = "wrong" }, root, new ConnectionOptions(), out connection);
         Assert.Equal(ErrorCode.SERVER_WEB_ERROR, refused.GetCode());
         Assert.Equal(401, refused.GetParameters()[0]);
