@@ -22,8 +22,7 @@ namespace MsExchange.Ews
       }
 
       /// <summary>
-      /// Returns the copy with every change made here. The original passed to the constructor never
-      /// sees the new Service, Root or folder ids.
+      /// Returns a copy of the state with every change made here so far.
       /// </summary>
       public ExchangeConnectionState GetState()
       {
