@@ -99,14 +99,9 @@ namespace EwsServer
             catch (Exception e)
             {
                 Reply(context, 500, "text/xml; charset=utf-8", "<?xml version=\"1.0\" encoding=\"utf-8\"?><s:Envelope xmlns:s=\"" + Soap +
-                    "\"><s:Body><s:Fault><faultcode>s:Server</faultcode><faultstring>" + SecurityElementEscape(e.Message) +
+                    "\"><s:Body><s:Fault><faultcode>s:Server</faultcode><faultstring>" + System.Security.SecurityElement.Escape(e.Message) +
                     "</faultstring></s:Fault></s:Body></s:Envelope>");
             }
-        }
-
-        static string SecurityElementEscape(string text)
-        {
-            return System.Security.SecurityElement.Escape(text);
         }
 
         static void Reply(HttpListenerContext context, int status, string contentType, string body)

@@ -26,9 +26,6 @@ namespace MsExchange.Ews
         }
 
         /// <summary>
-        /// Waits up to timeout. A wait failure replaces any result that handlers already stored.
-        /// </summary>
-        /// <summary>
         /// The binding's UploadItemsCompleted handler: hands the completion to the job that was the
         /// call's user state.
         /// </summary>
@@ -37,6 +34,9 @@ namespace MsExchange.Ews
             ExchangeServicePoint.Complete(e, e.Error == null && !e.Cancelled ? e.Result : null);
         }
 
+        /// <summary>
+        /// Waits up to timeout. A wait failure replaces any result that handlers already stored.
+        /// </summary>
         public IMailsUploadJobResult GetResult(int timeout)
         {
             Exception e = SafeWaitForResult(timeout);
