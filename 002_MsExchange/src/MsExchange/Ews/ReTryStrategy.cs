@@ -209,8 +209,7 @@ namespace MsExchange.Ews
         }
 
         /// <summary>
-        /// Called with null from DoTry when the result is not a BaseResponseMessageType, and
-        /// responseMessage is dereferenced without a check.
+        /// Determines whether a given response message means retry the request
         /// </summary>
         public virtual bool NeedReTry(BaseResponseMessageType responseMessage, out int? millisecondsToWait)
         {
