@@ -381,6 +381,11 @@ namespace EwsServer
                     throw new CodeException(ResponseCodeType.ErrorNonExistentMailbox);
                 }
                 var recipients = forward.ToRecipients.Select(recipient => recipient.EmailAddress).ToList();
+                // A recipient with an empty address names no mailbox.
+                if (recipients.Any(string.IsNullOrEmpty))
+                {
+                    throw new CodeException(ResponseCodeType.ErrorNonExistentMailbox);
+                }
                 var message = Encoding.UTF8.GetBytes("From: " + Mailbox.Address + "\r\nTo: " + string.Join(", ", recipients) +
                     "\r\nSubject: Fw:\r\nMIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"forward\"\r\n\r\n--forward\r\n" +
                     "Content-Type: text/html; charset=utf-8\r\n\r\n" + forward.NewBodyContent.Value + "\r\n--forward\r\nContent-Type: message/rfc822\r\n\r\n" +

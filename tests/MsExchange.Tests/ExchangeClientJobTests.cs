@@ -255,6 +255,7 @@ public class ExchangeClientJobTests : IClassFixture<MailServerFixture>
 
         Assert.Equal(new[] { removed.Id, added.Id }, changed.Select(m => m.Key));
         Assert.Equal(new[] { ChangeType.DELETE, ChangeType.CREATE }, changed.Select(m => m.TypeOfChange).ToArray());
+        Assert.Equal(ErrorCode.SERVER_RESPONSE_ERROR, Alice.EnumerateSyncMailsMetadata(folderId.Id, "not a sync state", out changes).GetCode());
     }
 
     [Fact]

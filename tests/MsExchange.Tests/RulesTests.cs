@@ -110,6 +110,9 @@ public class RulesTests
         single.Set("y", 2);
         Assert.False(single.TryGetValue("x", out value));
         Assert.True(single.TryGetValue("y", out value));
+        // The evicted node is unlinked, not left hanging from the head.
+        var head = typeof(Utils.LeastRecentlyUsedCache<string, int>).GetField("head", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(single);
+        Assert.Null(head.GetType().GetProperty("Next").GetValue(head));
         Assert.Throws<ArgumentOutOfRangeException>(() => new Utils.LeastRecentlyUsedCache<string, int>(0));
     }
 
@@ -206,10 +209,10 @@ public class RulesTests
     }
 
     [Fact]
-    public void RecipientsAreSplitOnSemicolonsAndTrimmed()
+    public void RecipientsAreSplitOnSemicolonsTrimmedAndEmptyOnesLeftOut()
     {
-        var recipients = ExchangeConnectionEngine.CreateRecipients(" a@example.test;b@example.test ;");
-        Assert.Equal(new[] { "a@example.test", "b@example.test", "" }, Array.ConvertAll(recipients, r => r.EmailAddress));
+        var recipients = ExchangeConnectionEngine.CreateRecipients(" a@example.test;; b@example.test ; ");
+        Assert.Equal(new[] { "a@example.test", "b@example.test" }, Array.ConvertAll(recipients, r => r.EmailAddress));
         Assert.All(recipients, r => Assert.Equal(MailboxTypeType.Mailbox, r.MailboxType));
     }
 }

@@ -345,9 +345,9 @@ namespace MsExchange.Ews {
 		/// </summary>
 		/// <param name="recipients">Semicolon separated email addresses</param>
 		public static EmailAddressType[] CreateRecipients(string recipients) {
-			// Empty entries are kept. "a@x; b@y" gives "a@x" and "b@y", but "a@x;" gives two
-			// recipients, the second with an empty address. A null string throws.
-			string[] recipientArray = recipients.Split(new char[] { ';' });
+			// Entries that are empty once trimmed are left out, so "a@x; b@y;" and "a@x;;b@y" both
+			// give "a@x" and "b@y". A null string throws.
+			string[] recipientArray = Array.FindAll(recipients.Split(new char[] { ';' }), delegate(string recipient) { return recipient.Trim().Length > 0; });
 			EmailAddressType[] to = new EmailAddressType[recipientArray.Length];
 
 			for (int n = 0; n < recipientArray.Length; n++) {

@@ -79,21 +79,22 @@ namespace MsExchange.Ews
         }
 
         /// <summary>
-        /// This is true while entries remain or the server said more is coming. An empty packet
-        /// with more data still counts as valid.
+        /// This is true while entries remain or the server said more is coming.
         /// </summary>
         private bool IsValidImpl()
         { return CurrentValuePosition < CurrentPacket.Length || PacketEnumerator.IsMoreDataAvailable(); }
 
         /// <summary>
         /// The next packet is requested right after this one arrives, so SyncState matches the
-        /// packet just taken, not the one being downloaded.
+        /// packet just taken, not the one being downloaded. An empty packet with more data to come
+        /// is passed over, so a valid position always has an entry.
         /// </summary>
         private void UpdateCurrentPacket()
         {
             CurrentValuePosition = 0;
             CurrentPacket = PacketEnumerator.GetValue(out SyncState);
             PacketEnumerator.Next();
+            if (CurrentPacket.Length == 0 && PacketEnumerator.IsMoreDataAvailable()) { UpdateCurrentPacket(); }
         }
 
         ~MailMetadataEnumerator() { Dispose(false); }

@@ -56,7 +56,9 @@ namespace MsExchange.Ews
         {
             CurrentPack = null;
             if (PacketUpdateJob == null) { return; }
-            var e = PacketUpdateJob.WaitForFinish(PacketRequestTimeout);
+            // A response of the Error or Warning class is thrown as well, so the stored sync state
+            // is kept.
+            var e = PacketUpdateJob.WaitForFinish(PacketRequestTimeout) ?? Utils.GetResponseError(PacketUpdateJob.GetResult());
             // The job is disposed before rethrowing, so a later Dispose does not cancel it again.
             if (e != null) { DisposeUpdateJob(); throw e; }
             SyncFolderItemsResponseMessageType packetResult = PacketUpdateJob.GetResult();

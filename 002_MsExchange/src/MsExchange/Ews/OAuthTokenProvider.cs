@@ -25,11 +25,12 @@ namespace MsExchange.Ews
 
         public void UpdateToken()
         {
+            WebClient client = null;
             try
             {
                 EnableTls12();
                 Trace.WriteLine(DateTime.Now.ToString("HH:mm:ss tt ") + "Trying to retrieve OAuth token for scope: " + Scope);
-                WebClient client = new WebClient();
+                client = new WebClient();
                 client.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
                 // Builds the POST to {login host}/{tenant}/oauth2/v2.0/token. Null credentials or
                 // a null scope are sent as empty values, not as the text "null".
@@ -59,6 +60,13 @@ namespace MsExchange.Ews
                 // Failures are logged and then rethrown, so the caller sees the original
                 // exception.
                 throw;
+            }
+            finally
+            {
+                if (client != null)
+                {
+                    client.Dispose();
+                }
             }
         }
 

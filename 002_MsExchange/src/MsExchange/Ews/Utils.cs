@@ -59,12 +59,16 @@ namespace MsExchange.Ews
                         this.entries.Remove(this.tail.Key);
 
                         // Unlinks the evicted node by stepping the tail back one node. With
-                        // capacity 1, the tail becomes null here and is restored from the head
-                        // below.
+                        // capacity 1, the list is left empty here, so the new node is both head
+                        // and tail below.
                         this.tail = this.tail.Previous;
                         if (this.tail != null)
                         {
                             this.tail.Next = null;
+                        }
+                        else
+                        {
+                            this.head = null;
                         }
                     }
 
