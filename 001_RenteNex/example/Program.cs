@@ -27,7 +27,11 @@ static class Program
         }
 
         app.Extensions[0].Value.Activate();
-        viewChanged.WaitOne(5000);
+        // The client's UI thread runs its message loop, which carries out what the plug-in posts to it.
+        for (int i = 0; i < 500 && !viewChanged.WaitOne(10); i++)
+        {
+            System.Windows.Forms.Application.DoEvents();
+        }
         Console.WriteLine("Client's active view: {0}", client.ActiveView);
 
         plugin.Unload();

@@ -178,6 +178,7 @@ internal class Module1
             throw new ApplicationException(GetString("TEXT_FAILED_TO_GET_ZENBEVEL_MC_REGISTRY_SETTINGS_PATH"));
         }
         object value = settingsKey.GetValue(valueName);
+        settingsKey.Close();
         // Only a string value is accepted; a missing value or one of another registry type is
         // treated the same as a missing path.
         if (value != null && value.GetType() == typeof(string))

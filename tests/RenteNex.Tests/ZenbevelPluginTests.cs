@@ -40,7 +40,7 @@ public class ZenbevelPluginTests
     }
 
     [Fact]
-    public void ActivationStartsTheConsoleAndSwitchesTheClientHome()
+    public void ActivationStartsTheConsoleAndSwitchesTheClientHomeOnItsUiThread()
     {
         var log = Path.GetTempFileName();
         Environment.SetEnvironmentVariable("ZENBEVEL_CONSOLE_LOG", log);
@@ -51,15 +51,28 @@ public class ZenbevelPluginTests
         plugin.Load(app);
 
         var extension = app.Extensions[0].Value;
-        extension.Activate();
+        int uiThread = 0, homeThread = 0;
+        Action recordHomeThread = () => homeThread = Thread.CurrentThread.ManagedThreadId;
+        Globals.TheApp.ActiveViewChanged += recordHomeThread;
+        // The host activates an extension on its UI thread, which runs a message loop.
+        var ui = new Thread(() =>
+        {
+            uiThread = Thread.CurrentThread.ManagedThreadId;
+            extension.Activate();
+            for (int i = 0; i < 100 && (Globals.TheApp.ActiveView == null || new FileInfo(log).Length == 0); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(100);
+            }
+        });
+        ui.Start();
+        ui.Join();
+        Globals.TheApp.ActiveViewChanged -= recordHomeThread;
 
         Assert.IsType<PluginView>(extension.Content);
         Assert.False(extension.Content.Visible);
-        for (int i = 0; i < 100 && (Globals.TheApp.ActiveView == null || new FileInfo(log).Length == 0); i++)
-        {
-            Thread.Sleep(100);
-        }
         Assert.Same(VMware.CustomControls.ViewID.Home, Globals.TheApp.ActiveView);
+        Assert.Equal(uiThread, homeThread);
         Assert.StartsWith("Console stand-in started", File.ReadAllText(log));
         plugin.Unload();
     }

@@ -78,12 +78,13 @@ namespace RenteNex
                 m_Timer = null;
             }
             // A 1 ms timer defers the view change until after the activation handler has returned.
-            // Elapsed runs on a thread-pool thread, not the UI thread.
+            // Elapsed runs on a thread-pool thread, so the handler is posted to the context of the
+            // activating thread, the host's UI thread; without one it runs on the thread pool.
             m_Timer = new System.Timers.Timer(1.0);
-            m_Timer.AutoReset = true;
-            // AutoReset is true, so the handler kills the timer first to keep the home-view switch
-            // from repeating.
-            m_Timer.Elapsed += this.OnGoToHomeViewTimerEvent;
+            // AutoReset is false, so the timer elapses once and the home-view switch runs once.
+            m_Timer.AutoReset = false;
+            var activationContext = System.Threading.SynchronizationContext.Current ?? new System.Threading.SynchronizationContext();
+            m_Timer.Elapsed += (source, args) => activationContext.Post(state => this.OnGoToHomeViewTimerEvent(source, args), null);
             m_Timer.Start();
         }
 
