@@ -763,13 +763,13 @@ namespace MsExchange.Ews
                 return new FolderMetadata[0];
             }
 
-            var xx = Zip(
+            var folderChanges = Zip(
                 changes.ItemsElementName,
                 changes.Items,
                 (name, item) => { return new FolderChange { Name = name, Value = item }; }
             );
 
-            return Array.ConvertAll(xx, change => { return ExtractMetadata(change, service); });
+            return Array.ConvertAll(folderChanges, change => { return ExtractMetadata(change, service); });
         }
 
         /// <summary>
@@ -1139,7 +1139,7 @@ namespace MsExchange.Ews
 
         public static MailMetadata[] ExtractMetadata(ItemType[] items, ExchangeService service)
         {
-            return Array.ConvertAll(items.ToArray(), item => {
+            return Array.ConvertAll(items, item => {
                     return ExtractMetadata(item, service); });
         }
 
@@ -1210,13 +1210,13 @@ namespace MsExchange.Ews
                 return new MailMetadata[0];
             }
 
-            var xx = Zip<ItemsChoiceType2, object, ItemChange>(
+            var itemChanges = Zip<ItemsChoiceType2, object, ItemChange>(
                 changes.ItemsElementName,
                 changes.Items,
                 (name, item) => { return new ItemChange { Name = name, Value = item }; }
-            ).ToArray();
+            );
 
-            return Array.ConvertAll(xx, change => { return ExtractMetadata(change, service); });
+            return Array.ConvertAll(itemChanges, change => { return ExtractMetadata(change, service); });
         }
 
         /// <summary>
