@@ -92,12 +92,12 @@ namespace MsExchange.Ews
 
 			// Random value is between 0.5 (SleepIterator / 2) and 1 (Randomizer.Next(SleepIterator / 2) + SleepIterator / 2) from the initial value 
 
-			int decr = SleepIterator / 2;
+			int halfSleep = SleepIterator / 2;
 
-			// Random.Next(decr) returns 0 to decr - 1, so for 8000 the pause is 4000 to 7999 ms.
-			int ratio = decr + Randomizer.Next (decr);
+			// Random.Next(halfSleep) returns 0 to halfSleep - 1, so for 8000 the pause is 4000 to 7999 ms.
+			int pause = halfSleep + Randomizer.Next (halfSleep);
 
-            Thread.Sleep (ratio);
+            Thread.Sleep (pause);
 
 			// With pauses based on 8000, 16000, ... 256000, the doubling reaches 512000 and still
 			// allows a retry; the next doubling gives 1024000 and refuses, so there are seven
