@@ -14,8 +14,7 @@ internal class Module1
 {
     internal static string FormatErrorMessage(string message, Exception e)
     {
-        string errorText = e.Message;
-        return string.Concat(message + "\n", errorText);
+        return string.Concat(message + "\n", e.Message);
     }
 
     internal static void ShowError(Exception e)
